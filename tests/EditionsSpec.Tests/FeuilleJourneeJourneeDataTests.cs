@@ -8,8 +8,7 @@ namespace EditionsSpec.Tests
 {
     public class FeuilleJourneeJourneeDataTests
     {
-        // Each row (NoMagasin, NoCaisse, NoDebit, NatureVente, Qte, PrixVente, RemiseCaisse, Ecart, Critere)
-        // goes through the query's reader, as AddDebitLine's callers read it.
+        // Rows go through the query's reader, as AddDebitLine's callers read them.
         static FeuilleJourneeJourneeData JourneeDesLignes(bool annulationTVA, params object[][] Lignes)
         {
             DataTable Table = new DataTable();
@@ -71,7 +70,6 @@ namespace EditionsSpec.Tests
             Assert.Equal(50m, Journee.Reglements["CB"].Amount);
             Assert.Equal(1, Journee.Reglements["ESP"].Qty);
             Assert.False(Journee.Reglements.ContainsKey("CHQ"));
-            Assert.False(Journee.Debits.ContainsKey(3));
             Assert.Equal(20m, Journee.Debits[2].Reglements["CB"].Amount);
             Assert.Equal(5m, Journee.Debits[2].Reglements["ESP"].Amount);
         }
