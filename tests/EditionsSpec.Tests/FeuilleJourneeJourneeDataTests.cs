@@ -33,11 +33,11 @@ namespace EditionsSpec.Tests
         public void AddDebitLine_TotaliseLesVentesParNature()
         {
             FeuilleJourneeJourneeData Journee = JourneeDesLignes(false,
-                new object[] { 7, 1, 1, 0, 2, 40m, 5m, 0m, DBNull.Value },
-                new object[] { 7, 1, 1, 1, 1, 30m, 0m, 10m, "S" },
-                new object[] { 7, 1, 2, 2, -1, -20m, 0m, 0m, "R" },
-                new object[] { 7, 1, 3, 4, 1, 12m, 0m, 3m, "P" },
-                new object[] { 7, 1, 3, 6, 1, 0m, 0m, 8m, "G" });
+                new object[] { 7, 1, 1, (int)FeuilleJourneeTypeLigne.Normale, 2, 40m, 5m, 0m, DBNull.Value },
+                new object[] { 7, 1, 1, (int)FeuilleJourneeTypeLigne.Solde, 1, 30m, 0m, 10m, "S" },
+                new object[] { 7, 1, 2, (int)FeuilleJourneeTypeLigne.Retour, -1, -20m, 0m, 0m, "R" },
+                new object[] { 7, 1, 3, (int)FeuilleJourneeTypeLigne.Promotion, 1, 12m, 0m, 3m, "P" },
+                new object[] { 7, 1, 3, (int)FeuilleJourneeTypeLigne.Gratuit, 1, 0m, 0m, 8m, "G" });
 
             Assert.Equal(new decimal[] { 35m, 30m, -20m, 12m }, new decimal[] { Journee.CA_Normal, Journee.CA_Solde, Journee.CA_Retour, Journee.CA_Promotion });
             Assert.Equal(new decimal[] { 40m, 5m, 10m, 3m, 8m }, new decimal[] { Journee.Amount_RFS, Journee.Amount_Remises, Journee.Amount_Solde, Journee.Amount_Promo, Journee.Amount_Gratuit });
@@ -49,7 +49,7 @@ namespace EditionsSpec.Tests
         [Fact]
         public void AddDebitLine_AnnulationTVA_LaisseLaVenteHorsDuChiffre()
         {
-            FeuilleJourneeJourneeData Journee = JourneeDesLignes(true, new object[] { 7, 1, 1, 0, 2, 40m, 0m, 0m, DBNull.Value });
+            FeuilleJourneeJourneeData Journee = JourneeDesLignes(true, new object[] { 7, 1, 1, (int)FeuilleJourneeTypeLigne.Normale, 2, 40m, 0m, 0m, DBNull.Value });
 
             Assert.Equal(0m, Journee.CA_Normal);
             Assert.Equal(0, Journee.NbVendus);
